@@ -18,17 +18,18 @@ while (true)
     HttpListenerRequest request = context.Request;
     HttpListenerResponse response = context.Response;
     string path = Uri.UnescapeDataString(request.Url.AbsolutePath);
+    string file = Path.Combine(folder, path.TrimStart('/'));
     if (request.HttpMethod == "POST" && path.StartsWith("/API/") && path.EndsWith(".php"))
     {
         string body = new StreamReader(request.InputStream, request.ContentEncoding).ReadToEnd();
-        var fields = body.Split('&').Select(field => field.Split('=', 2)).Select(pair => WebUtility.UrlDecode(pair[0]) + "=" + WebUtility.UrlDecode(pair.Length > 1 ? pair[1] : ""));
+        var fields = body.Split('&').Select(field => field.Split('=', 2)).Select(pair => WebUtility.UrlDecode(pair[0]) + "=" + WebUtility.UrlDecode(pair[1]));
         File.AppendAllText(Path.Combine(folder, "api.log"), path.Substring(5) + " " + string.Join(" ", fields) + Environment.NewLine);
     }
-    else if (request.HttpMethod == "GET" && File.Exists(Path.Combine(folder, path.TrimStart('/'))))
+    else if (request.HttpMethod == "GET" && File.Exists(file))
     {
-        byte[] file = File.ReadAllBytes(Path.Combine(folder, path.TrimStart('/')));
-        response.ContentLength64 = file.Length;
-        response.OutputStream.Write(file, 0, file.Length);
+        byte[] bytes = File.ReadAllBytes(file);
+        response.ContentLength64 = bytes.Length;
+        response.OutputStream.Write(bytes, 0, bytes.Length);
     }
     else
     {
