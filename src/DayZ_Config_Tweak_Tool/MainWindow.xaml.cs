@@ -983,12 +983,23 @@ namespace DayZ_Config_Tweak_tool
 
         private void DLWC_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (Properties.Settings.Default.ProvideData)
+            if (e.Error != null || e.Cancelled)
             {
-                AddDownloadToDB("Success");
+                MessageBox.Show("There was an error downloading the file.", Classes.GlobalVars.APPNAME, MessageBoxButton.OK, MessageBoxImage.Error);
+                if (Properties.Settings.Default.ProvideData)
+                {
+                    AddDownloadToDB("Failed");
+                }
             }
-            UpdateCloseGrid.Visibility = Visibility.Visible;
-            TXT_UpdateCloseMessage.Text = "New version downloaded. Do you want to close this and run the latest version?";
+            else
+            {
+                if (Properties.Settings.Default.ProvideData)
+                {
+                    AddDownloadToDB("Success");
+                }
+                UpdateCloseGrid.Visibility = Visibility.Visible;
+                TXT_UpdateCloseMessage.Text = "New version downloaded. Do you want to close this and run the latest version?";
+            }
             PB_GNV.Fill = new BrushConverter().ConvertFromString(DayZ_Config_Tweak_tool.Properties.Settings.Default.AccentBackground) as SolidColorBrush;
         }
 
