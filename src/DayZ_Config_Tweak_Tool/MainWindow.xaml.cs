@@ -1149,16 +1149,16 @@ namespace DayZ_Config_Tweak_tool
 
         private void SLI_Control_ME(object sender, MouseEventArgs e)
         {
-            Slider StrangeName = (Slider)sender;
-            StrangeName.Background = new BrushConverter().ConvertFromString(DayZ_Config_Tweak_tool.Properties.Settings.Default.AccentHover) as SolidColorBrush;
-            StrangeName.BorderBrush = new BrushConverter().ConvertFromString(DayZ_Config_Tweak_tool.Properties.Settings.Default.AccentHover) as SolidColorBrush;
+            Slider slider = (Slider)sender;
+            slider.Background = new BrushConverter().ConvertFromString(DayZ_Config_Tweak_tool.Properties.Settings.Default.AccentHover) as SolidColorBrush;
+            slider.BorderBrush = new BrushConverter().ConvertFromString(DayZ_Config_Tweak_tool.Properties.Settings.Default.AccentHover) as SolidColorBrush;
         }
 
         private void SLI_Control_ML(object sender, MouseEventArgs e)
         {
-            Slider magic = (Slider)sender;
-            magic.Background = new BrushConverter().ConvertFromString(DayZ_Config_Tweak_tool.Properties.Settings.Default.AccentMain) as SolidColorBrush;
-            magic.BorderBrush = new BrushConverter().ConvertFromString(DayZ_Config_Tweak_tool.Properties.Settings.Default.AccentMain) as SolidColorBrush;
+            Slider slider = (Slider)sender;
+            slider.Background = new BrushConverter().ConvertFromString(DayZ_Config_Tweak_tool.Properties.Settings.Default.AccentMain) as SolidColorBrush;
+            slider.BorderBrush = new BrushConverter().ConvertFromString(DayZ_Config_Tweak_tool.Properties.Settings.Default.AccentMain) as SolidColorBrush;
         }
 
         private void SLI_HDR_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
