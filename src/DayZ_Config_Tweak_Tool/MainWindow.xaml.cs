@@ -864,13 +864,12 @@ namespace DayZ_Config_Tweak_tool
 
         private void BTN_Donate_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            string Query = "";
             string BusinessID = "donations@dctt.example";
             string ItemName = "Donation%20for%20DayZ%20Config%20Tweak%20Tool.%20Thank%20You!";
             string lc = "HR";
             string curency = "EUR";
 
-            Query += "https://www.paypal.com/cgi-bin/webscr?cmd=_donations&business="
+            string Query = "https://www.paypal.com/cgi-bin/webscr?cmd=_donations&business="
                     + BusinessID
                     + "&lc="
                     + lc
@@ -886,18 +885,14 @@ namespace DayZ_Config_Tweak_tool
 
         private void BTN_DZF_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            string link = "";
-
-            link = "https://forums.dayzgame.com/index.php?/topic/228617-release-dayz-config-tweak-tool/";
+            string link = "https://forums.dayzgame.com/index.php?/topic/228617-release-dayz-config-tweak-tool/";
 
             System.Diagnostics.Process.Start(link);
         }
 
         private void BTN_DZRPF_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            string link = "";
-
-            link = "http://www.dayzrp.com/t-Release-DayZ-Configuration-tool";
+            string link = "http://www.dayzrp.com/t-Release-DayZ-Configuration-tool";
 
             System.Diagnostics.Process.Start(link);
         }
@@ -920,12 +915,11 @@ namespace DayZ_Config_Tweak_tool
             //Download from site
             string link = "http://dctt.example/downloads/";
             string onlinefile = "DayZ Config Tweak tool v" + DayZ_Config_Tweak_tool.Properties.Settings.Default.AvailableVersion + ".exe";
-            string url = "";
 
             PB_GNV.Fill = new BrushConverter().ConvertFromString(DayZ_Config_Tweak_tool.Properties.Settings.Default.AccentTextDown) as SolidColorBrush;
             using (WebClient DLWC = new WebClient())
             {
-                url = link + onlinefile;
+                string url = link + onlinefile;
                 Classes.GlobalVars.DLPath = Environment.CurrentDirectory + "\\" + onlinefile;
                 try
                 {
