@@ -23,8 +23,8 @@ namespace DayZ_Config_Tweak_tool
         private void CurrentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             TextWriter w = new StreamWriter(GlobalVars.err_path);
-            w.WriteLine(GlobalVars.cfg_path + "\n" + GlobalVars.prf_path + "\n", true);
-            w.WriteLine(e.ExceptionObject.ToString(), true);
+            w.WriteLine(GlobalVars.cfg_path + "\n" + GlobalVars.prf_path + "\n");
+            w.WriteLine(e.ExceptionObject.ToString());
             w.Close();
 
             System.Windows.MessageBox.Show("Application Crashed and error log was created in:\n" + GlobalVars.err_path + "\nPlease send me that DCTT_Log.txt as an E-mail attachment to developer@mail.example", "DayZ Config Tweak Tool", MessageBoxButton.OK, MessageBoxImage.Hand);
