@@ -27,7 +27,7 @@ namespace DayZ_Config_Tweak_tool
             w.WriteLine(e.ExceptionObject.ToString());
             w.Close();
 
-            System.Windows.MessageBox.Show("Application Crashed and error log was created in:\n" + GlobalVars.err_path + "\nPlease send me that DCTT_Log.txt as an E-mail attachment to developer@mail.example", "DayZ Config Tweak Tool", MessageBoxButton.OK, MessageBoxImage.Hand);
+            System.Windows.MessageBox.Show("Application Crashed and error log was created in:\n" + GlobalVars.err_path + "\nPlease send me that DCTT_Log.txt as an E-mail attachment to developer@mail.example", GlobalVars.APPNAME, MessageBoxButton.OK, MessageBoxImage.Hand);
         }
         #endregion
     }
