@@ -14,7 +14,7 @@ namespace DayZ_Config_Tweak_tool.Classes
         // DayZ_Config_Tweak_tool Program Log Path
         public static string err_path = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "DayZ", "DCTT_Log.txt");
 
-        // DayZ Launcher Path
+        // Path of the downloaded new version
         public static string DLPath = "";
         #endregion
 
