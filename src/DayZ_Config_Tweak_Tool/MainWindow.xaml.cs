@@ -2172,6 +2172,7 @@ namespace DayZ_Config_Tweak_tool
                 Stream dataStream = response.GetResponseStream();
                 StreamReader reader = new StreamReader(dataStream);
                 Properties.Settings.Default.AvailableVersion = reader.ReadLine();
+                reader.Close();
                 Properties.Settings.Default.Save();
                 if (Properties.Settings.Default.AvailableVersion == DayZ_Config_Tweak_tool.Properties.Resources.Version)
                 {
