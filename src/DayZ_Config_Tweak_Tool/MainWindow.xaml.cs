@@ -2205,7 +2205,7 @@ namespace DayZ_Config_Tweak_tool
             try
             {
                 string URI = "http://dctt.example/API/save.php";
-                string myParameters = "username=" + TXT_PN.Text + "&version=" + DayZ_Config_Tweak_tool.Properties.Resources.Version + "&savetype=" + savetype;
+                string myParameters = "username=" + WebUtility.UrlEncode(TXT_PN.Text) + "&version=" + DayZ_Config_Tweak_tool.Properties.Resources.Version + "&savetype=" + savetype;
 
                 using (WebClient wc = new WebClient())
                 {
@@ -2223,7 +2223,7 @@ namespace DayZ_Config_Tweak_tool
             try
             {
                 string URI = "http://dctt.example/API/user.php";
-                string myParameters = "username=" + TXT_PN.Text;
+                string myParameters = "username=" + WebUtility.UrlEncode(TXT_PN.Text);
 
                 using (WebClient wc = new WebClient())
                 {
@@ -2241,7 +2241,7 @@ namespace DayZ_Config_Tweak_tool
             try
             {
                 string URI = "http://dctt.example/API/download.php";
-                string myParameters = "username=" + TXT_PN.Text + "&success=" + success + "&from=" + DayZ_Config_Tweak_tool.Properties.Resources.Version + "&to=" + Properties.Settings.Default.AvailableVersion;
+                string myParameters = "username=" + WebUtility.UrlEncode(TXT_PN.Text) + "&success=" + success + "&from=" + DayZ_Config_Tweak_tool.Properties.Resources.Version + "&to=" + Properties.Settings.Default.AvailableVersion;
 
                 using (WebClient wc = new WebClient())
                 {
